@@ -1,0 +1,8 @@
+/// <summary>
+/// Reliable or unreliable delivery for match data sends.
+/// </summary>
+public enum GK_MatchSendDataMode
+{
+    RELIABLE,
+    UNRELIABLE
+}

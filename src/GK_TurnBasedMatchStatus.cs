@@ -1,0 +1,10 @@
+/// <summary>
+/// Unknown is the default value of an unset status.
+/// </summary>
+public enum GK_TurnBasedMatchStatus
+{
+    Unknown,
+    Open,
+    Ended,
+    Matching
+}
