@@ -136,8 +136,7 @@ public class GameManager : MonoBehaviour {
 	
 	public void Win()
 	{
-		// State is set to Lose, not Win, on a win.
-		gameState = GameState.Lose;
+		gameState = GameState.Win;
 		
 		Debug.Log ("Win " + playerInfo.Star + " stars");
 
