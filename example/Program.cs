@@ -20,6 +20,7 @@ public static class Program {
 		var w = line.Split (' ', StringSplitOptions.RemoveEmptyEntries);
 		if (w.Length == 0)
 			return;
+		Engine.Wake ();
 		if (w[0] == "frames") {
 			for (int i = int.Parse (w[1]); i > 0; i--)
 				Engine.Frame (0.1f);

@@ -44,7 +44,6 @@ namespace UnityEngine {
 
 		public static bool Send (GameObject g, string method, Func<Type, object> argument)
 		{
-			Wake ();
 			var sent = false;
 			foreach (var c in g.components.ToArray ().Where (c => c.started && !c.destroyed)) {
 				var m = c.GetType ().GetMethod (method, flags);

@@ -16,6 +16,8 @@ namespace UnityEngine {
 
 	public record struct Vector2 (float x, float y) {
 		public static Vector2 zero => default;
+
+		public override string ToString () => $"({x:0.00}, {y:0.00})";
 	}
 
 	public struct Quaternion {
