@@ -111,6 +111,7 @@ public class GameTests : Playing {
 		PlayLevel (1);
 		Park (2);
 		Type ("frames 1", "GameManager LevelRestart", "frames 1");
+		Assert.False (Active ("screenWin"));
 		Assert.Equal (1, GM.playerInfo.LevelEnded);
 		Type ("GameManager LoadMenu", "frames 1");
 		Assert.Equal (Vector2.zero, Get<RectTransform> ("MainMenu").anchoredPosition);
