@@ -1,10 +1,10 @@
 using UnityEngine;
 
 public class peoples : MonoBehaviour {
-	private Animator _a;
+	private Animator _animator;
 	private int _t;
-	private Transform p;
-	private GameObject car;
+	private Transform boardingPoint;
+	private GameObject bus;
 	public GameObject doll;
 
 	private bool anim = true;
@@ -15,28 +15,27 @@ public class peoples : MonoBehaviour {
 	{
 		// Scene objects named "AirportBus" and "ppoint" must exist or Start throws.
 		ABM = GameObject.Find ("AirportBus").GetComponent<AirportBusMan>();
-		_a = GetComponent<Animator>();
-		_a.speed = 1f;
-		// _t is assigned here but not read in the shown code.
+		_animator = GetComponent<Animator>();
+		_animator.speed = 1f;
 		_t = Random.Range (0, 10);
-		p = GameObject.Find ("ppoint").transform;
-		car = GameObject.Find ("AirportBus");
+		boardingPoint = GameObject.Find ("ppoint").transform;
+		bus = GameObject.Find ("AirportBus");
 	}
 
 	// Update is called once per frame
 	void Update () 
 	{
-		float _distanceToPoint = (p.position - transform.position).magnitude;
+		float distanceToPoint = (boardingPoint.position - transform.position).magnitude;
 
-			// Passengers walk only within 8 units of ppoint, with the bus below speed 1 and doors
-			// open.
-			if (_distanceToPoint < 8f) 
+		// Passengers walk only within 8 units of ppoint, with the bus below speed 1 and doors
+		// open.
+		if (distanceToPoint < 8f) 
 		{
-			if (car.GetComponent<Rigidbody>().velocity.magnitude < 1f && ABM.doorisopened)
+			if (bus.GetComponent<Rigidbody>().velocity.magnitude < 1f && ABM.doorisopened)
 			{
-				_a.speed = 1f;
+				_animator.speed = 1f;
 				
-				transform.LookAt (p.position);
+				transform.LookAt (boardingPoint.position);
 				
 				Vector3 rot = transform.rotation.eulerAngles;
 				
@@ -46,31 +45,31 @@ public class peoples : MonoBehaviour {
 				transform.position += 2 * transform.forward * Time.deltaTime;
 				
 				// Boards within 2.5 units, giving the bus 10 extra seconds.
-				if (_distanceToPoint < 2.5f) 
+				if (distanceToPoint < 2.5f) 
 				{
 					ABM.curPP++;
 					ABM.Timer += 10;
-	        		Destroy (gameObject);
+					Destroy (gameObject);
 				}
 			}
 			else
 			{
-				_a.speed = 0f;
+				_animator.speed = 0f;
 			}
 		}
 		else
 		{
-			_a.speed = 0f;
+			_animator.speed = 0f;
 		}
 			
 	}
 	
 	void OnCollisionEnter(Collision coll){
-				if (coll.gameObject.tag == "Player") {
+		if (coll.gameObject.tag == "Player") {
 			// Only a Player body moving faster than 1 knocks a passenger down and lowers the
 			// count.
 			if (coll.rigidbody.velocity.magnitude > 1f) {
-				GameObject doll1 = (GameObject)Instantiate(doll, transform.position, transform.rotation); 
+				Instantiate(doll, transform.position, transform.rotation);
 				ABM.curPP--;
 				Destroy (gameObject);
 			}
