@@ -64,7 +64,7 @@ public class AirportBusMan : MonoBehaviour {
 	public void StartMission()					// Выбор точки куда ехать
 	{
 		// Picks any index from 0 to Stop.Length-1; an empty Stop array throws here.
-		StopNmb = Random.Range (0, Stop.Length - 0);
+		StopNmb = Random.Range (0, Stop.Length);
 		Stop [StopNmb].SetActive (true);
 		Instantiate (people, Stop[StopNmb].transform.position, Quaternion.identity);
 
@@ -101,7 +101,7 @@ public class AirportBusMan : MonoBehaviour {
 			Stop[i].SetActive(false);
 		}
 		// Spawns the standing passengers at pppoint to show the bus has been emptied.
-		Instantiate (peoplesStay, pppoint.transform.position + new Vector3(0,0,0), pppoint.transform.rotation);
+		Instantiate (peoplesStay, pppoint.transform.position, pppoint.transform.rotation);
 		nextckp = false;
 		StartMission ();
 	}
